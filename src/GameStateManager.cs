@@ -251,8 +251,8 @@ public class GameStateManager : MonoBehaviour {
 	public void LevelFailed () {
 		timeCheck			= false;
 		levelFailScreen.SetActive (true);
-		levelFailFinal.SetActive (true);
-		levelFailWait.SetActive (false);
+		levelFailFinal.SetActive (false);
+		levelFailWait.SetActive (true);
 	}
 
 	public void WatchVideoForRespawn () {
@@ -398,15 +398,18 @@ public class GameStateManager : MonoBehaviour {
 		if (PlayerPrefsManager.GetHaveIAP () == 3) {
 			if (PlayerPrefsManager.GetAdsPurchased () == 3) {
 				foreach (var item in noAdButton) {
+					item.SetActive (false);
 				}
 			}
 			else {
 				foreach (var item in noAdButton) {
+					item.SetActive (true);
 				}
 			}
 		}
 		else {
 			foreach (var item in noAdButton) {
+				item.SetActive (false);
 			}
 		}
 	}

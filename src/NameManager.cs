@@ -15,7 +15,7 @@ public class NameManager : MonoBehaviour {
     public AudioSource buttonAudioSource;
 
     void OnEnable () {
-        
+        Initialization();
 	}
 
     /// <summary>
