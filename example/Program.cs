@@ -8,20 +8,18 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-var shown = new Dictionary<Component, string>();
+var shown = new Dictionary<GameObject, string>();
 
 void Step(string what, float seconds = 1 / 30f)
 {
     Engine.Run(seconds);
     var info = Scenes.Find("infoDialogeMenu").activeInHierarchy ? Scenes.Get<Text>("infoText").text : "";
     Console.WriteLine($"== {what}\n   scene: {SceneManager.GetActiveScene().name} | cash: {PlayerPrefsManager.GetCash()} | name: {PlayerPrefsManager.GetPlayerName()} | message: {info}");
-    foreach (var o in Scenes.all.Where(o => o.activeInHierarchy))
+    foreach (var o in Scenes.All.Where(o => o.activeInHierarchy))
     {
-        Component text = o.GetComponent<Text>();
         var value = o.GetComponent<Text>()?.text ?? o.GetComponent<InputField>()?.text;
-        text ??= o.GetComponent<InputField>();
-        if (text != null && value != "" && (!shown.TryGetValue(text, out var before) || before != value))
-            Console.WriteLine($"   {o.name}: {(shown[text] = value)}");
+        if (!string.IsNullOrEmpty(value) && (!shown.TryGetValue(o, out var before) || before != value))
+            Console.WriteLine($"   {o.name}: {shown[o] = value}");
     }
 }
 

@@ -31,7 +31,7 @@ public static class Scenes
     static readonly List<Component> scripts = new List<Component>();
 
     /// <summary>Every object of the scene last built, in the order it was made.</summary>
-    public static readonly List<GameObject> all = new List<GameObject>();
+    public static IEnumerable<GameObject> All => named.Values;
 
     public static GameObject Find(string name) => named[name];
 
@@ -50,7 +50,6 @@ public static class Scenes
     static void Build(Action scene)
     {
         named.Clear();
-        all.Clear();
         scripts.Clear();
         scene();
         Wire();
@@ -152,7 +151,6 @@ public static class Scenes
         if (named.TryGetValue(name, out var existing))
             return existing;
         var created = named[name] = new GameObject(name);
-        all.Add(created);
         if (parent != null)
             created.transform.SetParent(parent.transform);
         if (hidden.Contains(name))
