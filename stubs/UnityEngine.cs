@@ -292,9 +292,7 @@ namespace UnityEngine
         /// <summary>Unloads every scene, kept objects too, and sets time back, for a new launch.</summary>
         public static void Reset()
         {
-            foreach (var root in objects.Where(o => o.transform.parent == null && o.activeInHierarchy).ToList())
-                Activation(root, false);
-            objects.Clear();
+            Unload(objects.ToList());
             invokes.Clear();
             loads.Clear();
             routines.Clear();
@@ -316,13 +314,7 @@ namespace UnityEngine
         /// </summary>
         internal static void LoadNow(int index)
         {
-            var old = objects.FindAll(o => o.scene == sceneIndex);
-            foreach (var root in old)
-                if (root.transform.parent == null && root.activeInHierarchy)
-                    Activation(root, false);
-            foreach (var gone in old)
-                gone.destroyed = true;
-            objects.RemoveAll(o => o.destroyed);
+            Unload(objects.FindAll(o => o.scene == sceneIndex));
             sceneIndex = index;
             building = true;
             try
@@ -335,6 +327,17 @@ namespace UnityEngine
             }
             foreach (var root in objects.FindAll(o => o.scene == index && o.transform.parent == null && o.activeSelf))
                 Activation(root, true);
+        }
+
+        /// <summary>Sends OnDisable down the active roots of these objects, then destroys them all.</summary>
+        static void Unload(List<GameObject> gone)
+        {
+            foreach (var root in gone)
+                if (root.transform.parent == null && root.activeInHierarchy)
+                    Activation(root, false);
+            foreach (var target in gone)
+                target.destroyed = true;
+            objects.RemoveAll(o => o.destroyed);
         }
 
         /// <summary>Sends the activation messages to an object and its active children.</summary>
