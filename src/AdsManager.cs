@@ -26,8 +26,8 @@ public class AdsManager : MonoBehaviour {
 	private	InterstitialAd				admobInterstitial;
 	private	BannerView					admobBanner;
 	/// <summary>
-	/// The caller's number for the AdMob video being shown: 2 skip level, 3 double reward, 5 main
-	/// menu, 6 level selection.
+	/// The caller's number for the AdMob video being shown: 1 respawn, 2 skip level, 3 double
+	/// reward, 5 main menu, 6 level selection.
 	/// </summary>
 	private	int							admobRewardFor;
 
@@ -49,7 +49,10 @@ public class AdsManager : MonoBehaviour {
 	}
 
 	private void AdmobRewarded (object sender, Reward reward) {
-		if (admobRewardFor == 2) {
+		if (admobRewardFor == 1) {
+			gameplayNativeReward	= true;
+		}
+		else if (admobRewardFor == 2) {
 			skipLevelReward			= true;
 		}
 		else if (admobRewardFor == 3) {
@@ -61,6 +64,10 @@ public class AdsManager : MonoBehaviour {
 		else if (admobRewardFor == 6) {
 			levelSelectionReward	= true;
 		}
+	}
+
+	public void ShowUnityRewardedVideoForRespawn () {
+		ShowUnityRewardedVideo (() => gameplayNativeReward = true);
 	}
 
 	public void ShowUnityRewardedVideoForSkipLevel () {

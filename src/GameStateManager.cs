@@ -257,10 +257,10 @@ public class GameStateManager : MonoBehaviour {
 
 	public void WatchVideoForRespawn () {
 		if (Advertisement.IsReady ()) {
-			AdsManager.instance.ShowUnityRewardedVideoForSkipLevel ();
+			AdsManager.instance.ShowUnityRewardedVideoForRespawn ();
 		}
 		else if (AdsManager.instance.rewardBasedVideo.IsLoaded ()) {
-			AdsManager.instance.ShowAdmobRewardBasedVideo (2);
+			AdsManager.instance.ShowAdmobRewardBasedVideo (1);
 		}
 		else {
 			infoDialoge.ShowInformation ("Rewarded video can not loaded", skipLevel);
@@ -278,6 +278,8 @@ public class GameStateManager : MonoBehaviour {
 		// Widens the view at respawn; the grenade spawned 5 units above the player fires before
 		// the delayed reappearance.
 		Camera.main.GetComponent <Camera> ().fieldOfView	= 120;
+		// The final fail screen leaves time nearly frozen, and SpawnPlayer waits in scaled time.
+		Time.timeScale		= 1;
 		levelFailScreen.SetActive (false);
 		levelFailWait.SetActive (false);
 		levelFailFinal.SetActive (false);
@@ -301,13 +303,13 @@ public class GameStateManager : MonoBehaviour {
 			gameRateScreen.SetActive (true);
 		}
 		rateScreenCounter++;
-		// Credits the base reward; DoubleTheReward later credits the doubled amount again on top
-		// of this.
+		// Credits the base reward; DoubleTheReward later adds it once more, so the level pays double.
 		PlayerPrefsManager.SetCash (levelCash);
 		currentEarnedCash.text	= "Cash earned : " + levelCash;
 		levelCompletedScreen.SetActive (true);
 		source.PlayOneShot (winEffect);
-		PlayerPrefsManager.SetLevelsOfStory_One (PlayerPrefsManager.GetLevelsOfStory_One () + 1);
+		// Progress goes past the level just played, and never back when an earlier level is replayed.
+		PlayerPrefsManager.SetLevelsOfStory_One (Mathf.Max (PlayerPrefsManager.GetLevelsOfStory_One (), PlayerPrefsManager.GetCurrentLevelOfStoryOne () + 1));
 		print ("Game State Manger" + PlayerPrefsManager.GetCurrentLevelOfStoryOne ());
 		Time.timeScale		= 0.0000001f;		
 	}
@@ -317,14 +319,15 @@ public class GameStateManager : MonoBehaviour {
 		// Doubles levelCash in place, so a second call would quadruple it: 100 becomes 200, then
 		// 400.
 		int	doubleCash	= levelCash *= 2;
-		PlayerPrefsManager.SetCash (doubleCash);
+		// LevelCompleted already credited one half.
+		PlayerPrefsManager.SetCash (doubleCash / 2);
 		currentEarnedCash.text	= "Cash earned : " + doubleCash;
 		infoDialoge.ShowInformation ("Doubled the reward", doubleReward);
 	}
 	private	void GoogleRewardDouble () {
 		doubleRewardBtn.SetActive (false);
 		int	doubleCash	= levelCash *= 2;
-		PlayerPrefsManager.SetCash (doubleCash);
+		PlayerPrefsManager.SetCash (doubleCash / 2);
 		currentEarnedCash.text	= "Cash earned : " + doubleCash;
 		infoDialoge.ShowInformation ("Doubled the reward", doubleReward);
 	}
@@ -493,6 +496,7 @@ public class GameStateManager : MonoBehaviour {
 		DisplayAds ();
 		loading.SetActive (true);
 		Time.timeScale	= 1;
+		PlayerPrefsManager.SetCurrentLevelOfStoryOne (PlayerPrefsManager.GetCurrentLevelOfStoryOne () + 1);
 		SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
 	}
 
@@ -579,7 +583,6 @@ public class GameStateManager : MonoBehaviour {
 		else {
 			infoDialoge.ShowInformation ("Rewarded video can not loaded", skipLevel);
 		}
-		SkipTheLevel ();
 	}
 
 	public void DoubleRewardVideo () {
@@ -592,7 +595,6 @@ public class GameStateManager : MonoBehaviour {
 		else {
 			infoDialoge.ShowInformation ("Video Failed to load", doubleReward);
 		}
-		DoubleTheReward ();
 	}
 
 	public void TimeDown () {

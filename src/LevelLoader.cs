@@ -15,9 +15,9 @@ public class LevelLoader : MonoBehaviour {
 	private void Start () {
 
 		if (!testingGame) {
-			// Stored level progress is 1-based while levels is 0-based: progress 3 opens
+			// The level chosen on level select is 1-based while levels is 0-based: level 3 opens
 			// levels[2].
-			levelToLoad		= PlayerPrefsManager.GetLevelsOfStory_One () - 1;
+			levelToLoad		= PlayerPrefsManager.GetCurrentLevelOfStoryOne () - 1;
 			levels [levelToLoad].SetActive (true);
 		}
 		else {

@@ -159,10 +159,6 @@ public class LevelSelect : MonoBehaviour
             else
                 NoLevelSelectReward();
         }
-
-        // This runs after every branch, so 100 coins are granted even when no video was found or
-        // the video was not finished.
-        YesLevelSelectReward();
     }
 
     /// <summary>

@@ -157,9 +157,6 @@ public class MainMenu : MonoBehaviour
             else
                 NoMainMenuReward();
         }
-
-        // Runs after every branch, so 100 coins are granted even when "No video found!" was shown.
-        YesMainMenuReward();
     }
 
     /// <summary>

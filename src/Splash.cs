@@ -122,8 +122,8 @@ public class Splash : MonoBehaviour {
     /// </summary>
     public void YesNoAdsPurchased()
     {
-        // Buying ad removal also selects less relevant ads, and GDPRDone runs both there and here,
-        // starting the loading coroutine twice.
+        // Buying ad removal also selects less relevant ads; GDPRDone runs both there and here, and
+        // each call restarts the one loading coroutine.
         SeeLessReleventAds();
 
         PlayerPrefsManager.SetAdsPurchased(3);
@@ -147,6 +147,7 @@ public class Splash : MonoBehaviour {
 
 		loadingScreen.SetActive (true);
 
+		StopAllCoroutines ();
 		StartCoroutine (Method ());
 	}
 

@@ -178,6 +178,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+
         public static void print(object message) => Console.WriteLine(message);
 
         internal void Activate()
@@ -359,6 +361,8 @@ namespace UnityEngine
             routines.Add(routine);
             routine.Next();
         }
+
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         /// <summary>
         /// A coroutine: resumes on the next frame after yield return null, or once its
@@ -614,6 +618,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public sealed class HeaderAttribute : Attribute

@@ -129,19 +129,20 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void DoubleRewardByButtonAndByAdmobFlag()
+    public void DoubleRewardComesOnlyFromTheVideoRewardAndPaysTwiceTheCash()
     {
         var game = Play();
         game.LevelCompleted();
         game.DoubleRewardVideo();
-        Assert.False(Find("doubleRewardBtn").activeSelf);
-        Assert.Equal(400, PlayerPrefsManager.GetCash());
-        Assert.Equal("Cash earned : 200", Text("currentEarnedCash"));
-        Assert.Equal("Doubled the reward", Info);
+        Assert.Equal("Video Failed to load", Info);
+        Assert.True(Find("doubleRewardBtn").activeSelf);
+        Assert.Equal(200, PlayerPrefsManager.GetCash());
         AdsManager.instance.doubleReward = true;
         Engine.Frame();
-        Assert.Equal(800, PlayerPrefsManager.GetCash());
-        Assert.Equal("Cash earned : 400", Text("currentEarnedCash"));
+        Assert.False(Find("doubleRewardBtn").activeSelf);
+        Assert.Equal(300, PlayerPrefsManager.GetCash());
+        Assert.Equal("Cash earned : 200", Text("currentEarnedCash"));
+        Assert.Equal("Doubled the reward", Info);
     }
 
     [Fact]
@@ -191,21 +192,33 @@ public class GameplayTests : GameTest
         Engine.Run(1.2f);
         Assert.True(Player.activeSelf);
         Assert.NotEqual(shown, Text("timeText"));
+
+        game.LevelFailed();
+        Engine.Run(5.1f);
+        Assert.True(Find("levelFailFinal").activeSelf);
+        game.WatchVideoForRespawn();
+        Engine.Run(4.1f);
+        Assert.True(Player.activeSelf);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
-    public void SkipLevelCountsAsACompletion()
+    public void SkipLevelCountsAsACompletionOnlyFromTheVideoReward()
     {
         var game = Play();
         game.SkipLevelWatchVideo();
-        Assert.Equal("Level Unlocked", Info);
-        Assert.Equal(2, PlayerPrefsManager.GetLevelsOfStory_One());
-        Assert.Equal(200, PlayerPrefsManager.GetCash());
-        Dismiss();
-        Assert.False(Find("gameObjectiveScreen").activeSelf);
+        Assert.Equal("Rewarded video can not loaded", Info);
+        Assert.Equal(1, PlayerPrefsManager.GetLevelsOfStory_One());
+        Assert.Equal(100, PlayerPrefsManager.GetCash());
         AdsManager.instance.skipLevelReward = true;
         Engine.Frame();
-        Assert.Equal(3, PlayerPrefsManager.GetLevelsOfStory_One());
+        Engine.Frame();
+        Assert.Equal(2, PlayerPrefsManager.GetLevelsOfStory_One());
+        Assert.Equal(200, PlayerPrefsManager.GetCash());
+        Assert.False(Find("gameObjectiveScreen").activeSelf);
+        game.SkipTheLevel();
+        Assert.Equal("Level Unlocked", Info);
+        Assert.Equal(300, PlayerPrefsManager.GetCash());
     }
 
     [Fact]
@@ -213,6 +226,12 @@ public class GameplayTests : GameTest
     {
         var game = Play();
         game.LevelCompleted();
+        game.RetryButton();
+        Engine.Run(0.3f);
+        Assert.True(Find("level1").activeSelf);
+        game = Get<GameStateManager>("GameStateManager");
+        game.LevelCompleted();
+        Assert.Equal(2, PlayerPrefsManager.GetLevelsOfStory_One());
         game.NextButton();
         Assert.True(Find("loading").activeSelf);
         Engine.Run(0.3f);

@@ -106,25 +106,27 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void FreeCoinsAddToTheWalletWithoutVideoAndFromAdmobFlags()
+    public void FreeCoinsComeOnlyFromTheVideoReward()
     {
         Launch();
         Get<MainMenu>("MainMenu").GetFreeCoins();
-        Assert.Equal(200, PlayerPrefsManager.GetCash());
-        Assert.Equal("You received coins", Info);
-        Assert.Equal("200", Text("cashText"));
+        Assert.Equal("No video found!", Info);
+        Assert.Equal(100, PlayerPrefsManager.GetCash());
         AdsManager.instance.mainMenuReward = true;
         Engine.Frame();
         Assert.False(AdsManager.instance.mainMenuReward);
-        Assert.Equal(300, PlayerPrefsManager.GetCash());
+        Assert.Equal(200, PlayerPrefsManager.GetCash());
+        Assert.Equal("You received coins", Info);
+        Assert.Equal("200", Text("cashText"));
 
         Find("levelSelectionScreen").SetActive(true);
         Get<LevelSelect>("levelSelectionScreen").GetFreeCoins();
-        Assert.Equal(400, PlayerPrefsManager.GetCash());
+        Assert.Equal("No video found!", Info);
+        Assert.Equal(200, PlayerPrefsManager.GetCash());
         AdsManager.instance.levelSelectionReward = true;
         Engine.Frame();
-        Assert.Equal(500, PlayerPrefsManager.GetCash());
-        Assert.Equal("500", Text("cashText"));
+        Assert.Equal(300, PlayerPrefsManager.GetCash());
+        Assert.Equal("300", Text("cashText"));
     }
 
     [Fact]
@@ -217,6 +219,7 @@ public class MenuTests : GameTest
         var select = Get<LevelSelect>("levelSelectionScreen");
         select.SetEpisode(2);
         Assert.Equal(2, PlayerPrefs.GetInt("Story"));
+        PlayerPrefsManager.SetLevelsOfStory_One(3);
         select.LoadLevel(1);
         Assert.Equal(1, PlayerPrefsManager.GetCurrentLevelOfStoryOne());
         Engine.Frame();
@@ -224,6 +227,8 @@ public class MenuTests : GameTest
         Assert.Equal(1, Get<Image>("loadingRadial").fillAmount);
         Engine.Frame();
         Assert.Equal("StoryOne_Levels", SceneManager.GetActiveScene().name);
+        Assert.True(Find("level1").activeSelf);
+        Assert.False(Find("level3").activeSelf);
     }
 
     [Fact]
