@@ -212,7 +212,6 @@ public class GameplayTests : GameTest
         Assert.Equal(100, PlayerPrefsManager.GetCash());
         AdsManager.instance.skipLevelReward = true;
         Engine.Frame();
-        Engine.Frame();
         Assert.Equal(2, PlayerPrefsManager.GetLevelsOfStory_One());
         Assert.Equal(200, PlayerPrefsManager.GetCash());
         Assert.False(Find("gameObjectiveScreen").activeSelf);
