@@ -148,10 +148,10 @@ public class Splash : MonoBehaviour {
 		loadingScreen.SetActive (true);
 
 		StopAllCoroutines ();
-		StartCoroutine (Method ());
+		StartCoroutine (LoadNextSceneAfterDelay ());
 	}
 
-    IEnumerator Method()
+    IEnumerator LoadNextSceneAfterDelay()
     {
         loadingRadial.fillAmount = 0;
         loadingText.text = string.Empty;

@@ -24,10 +24,10 @@ public class TextTyper : MonoBehaviour
         myText = s;
         textt.text = string.Empty;
         // Typing starts 0.5 s after the call, so the text stays empty for that time.
-        Invoke("Method", 0.5f);
+        Invoke("StartTyping", 0.5f);
     }
 
-    void Method()
+    void StartTyping()
     {
         StartCoroutine(TypeText());
     }
