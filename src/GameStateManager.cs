@@ -646,8 +646,8 @@ public class GameStateManager : MonoBehaviour {
 		}
 	}
 
-	IEnumerator LoadTheLevel (int a) {
-		ao	= SceneManager.LoadSceneAsync (a);
+	IEnumerator LoadTheLevel (int sceneIndex) {
+		ao	= SceneManager.LoadSceneAsync (sceneIndex);
 		loadingRadial.fillAmount	= 0;
 		loadingText.text			= string.Empty;
 		loading.SetActive (true);
@@ -665,8 +665,8 @@ public class GameStateManager : MonoBehaviour {
 		}
 	}
 
-	IEnumerator LoadTheLevel (string a) {
-		ao	= SceneManager.LoadSceneAsync (a);
+	IEnumerator LoadTheLevel (string sceneName) {
+		ao	= SceneManager.LoadSceneAsync (sceneName);
 		loading.SetActive (true);
 		loadingRadial.fillAmount	= 0;
 		loadingText.text			= string.Empty;
